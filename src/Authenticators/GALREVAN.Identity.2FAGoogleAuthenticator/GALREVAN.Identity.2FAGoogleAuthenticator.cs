@@ -18,9 +18,9 @@ namespace GALREVAN.Identity._2FAGoogleAuthenticator
 
         public string GenerateQrCodeImage(string issuer, IdmUser user, int width, int height)
         {
-            var auth2fatUri =  GenerateOtpAuthUri(issuer, user);
+            var otpAuthUri = GenerateOtpAuthUri(issuer, user);
 
-            var encodedUrl = UrlEncode(auth2fatUri);
+            var encodedUrl = UrlEncode(otpAuthUri);
 
             return $"https://chart.apis.google.com/chart?cht=qr&chs={width}x{height}&chl={encodedUrl}";
         }
